@@ -8,6 +8,14 @@ namespace DorvoTra.Mdl
     [Serializable]
     public class RecordInfo
     {
+        /// <summary>
+        /// Kinds of record written into rType
+        /// </summary>
+        public enum EnumrType
+        {
+            减扣 = 0
+        }
+
         private int _id;
         ///<summary>
         /// åºå·
