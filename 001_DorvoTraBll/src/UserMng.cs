@@ -569,7 +569,7 @@ namespace DorvoTra.Bll
 
         public UserType GetUserType(string uid)
         {
-            UserType retType = UserType.非法用户;
+            UserType retType = UserType.Try;
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select uType ");
             strSql.Append(" FROM tbUser ");
@@ -582,16 +582,16 @@ namespace DorvoTra.Bll
                 switch (Convert.ToInt32(obj))
                 {
                     case 1:
-                        retType = UserType.标准用户;
+                        retType = UserType.Normal;
                         break;
                     case 2:
-                        retType = UserType.VIP用户;
+                        retType = UserType.VIP;
                         break;
                     case 8:
-                        retType = UserType.管理员;
+                        retType = UserType.Admin;
                         break;
                     default:
-                        retType = UserType.非法用户;
+                        retType = UserType.Try;
                         break;
                 }
             }
