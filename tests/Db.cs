@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using DorvoTra.Bll;
+using DorvoTra.Mdl;
+using Xunit;
+
+// DbUser and DbMain share one static connection each, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DorvoTra.Tests
+{
+    internal static class Db
+    {
+        private static int last;
+
+        // Each run starts from a fresh unsoftdb.mdb, made from unsoftdb.sql, and a new data.mdb.
+        [ModuleInitializer]
+        internal static void Fresh()
+        {
+            File.Delete(AppDomain.CurrentDomain.BaseDirectory + "unsoftdb.mdb");
+            File.Delete(AppDomain.CurrentDomain.BaseDirectory + "data.mdb");
+        }
+
+        // A name that no other test of this run has used.
+        internal static string NewId(string prefix)
+        {
+            return prefix + (++last);
+        }
+
+        // Makes a code of the given type through CodeMng and signs a new user up with it.
+        internal static string NewUser(int cType)
+        {
+            string code = NewId("code");
+            Assert.True(new CodeMng().Add(new CodeInfo { regCode = code, cType = cType, opTime = DateTime.Now, opUid = "admin" }));
+            string uid = NewId("user");
+            Assert.True(new UserMng().AddUser(new UserInfo { uId = uid, uName = "name" + uid, uPwd = "pwd", email = uid + "@mail.test", regCode = code, regTime = DateTime.Now }));
+            return uid;
+        }
+    }
+}
