@@ -34,8 +34,8 @@ namespace System.Data.OleDb
                     && t[Prev(t, i)].Equals("select", StringComparison.OrdinalIgnoreCase))
                 {
                     limit = " LIMIT " + t[Next(t, i)];
-                    t[Next(t, i)] = "";
-                    t[i] = "";
+                    t[Next(t, i)] = " ";
+                    t[i] = " ";
                 }
                 else if (t[i] == "+" && (GivesText(t, Prev(t, i), true) || GivesText(t, Next(t, i), false)))
                 {
