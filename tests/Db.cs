@@ -1,7 +1,10 @@
 using System;
+using System.Data;
+using System.Data.OleDb;
 using System.IO;
 using System.Runtime.CompilerServices;
 using DorvoTra.Bll;
+using DorvoTra.Common;
 using DorvoTra.Mdl;
 using Xunit;
 
@@ -36,6 +39,12 @@ namespace DorvoTra.Tests
             string uid = NewId("user");
             Assert.True(new UserMng().AddUser(new UserInfo { uId = uid, uName = "name" + uid, uPwd = "pwd", email = uid + "@mail.test", regCode = code, regTime = DateTime.Now }));
             return uid;
+        }
+
+        // The rows of tbRecord for a user: no manager reads them back.
+        internal static DataTable Records(string uid)
+        {
+            return DbUser.Query("select rType,amount,balance from tbRecord where uId=@uId", new OleDbParameter("@uId", uid));
         }
     }
 }
