@@ -29,6 +29,7 @@ namespace DorvoTra.Tests
         {
             string name = Db.NewId("type");
             int id = NewType(name, 1, 0);
+            int other = NewType(Db.NewId("type"), 1, 0);
             Assert.True(types.Exists(id));
             TypeInfo model = types.GetModel(id);
             model.tName = name + "x";
@@ -36,6 +37,7 @@ namespace DorvoTra.Tests
             Assert.Equal(name + "x", types.GetModel(id).tName);
             Assert.True(types.UpState(id, null));
             Assert.Equal(1, types.GetModel(id).state);
+            Assert.Equal(0, types.GetModel(other).state);
 
             Assert.True(types.Delete(id));
             Assert.False(types.Exists(id));
@@ -109,6 +111,7 @@ namespace DorvoTra.Tests
             Assert.Equal("new.exe", tools.GetModel(child).exe);
             Assert.True(tools.UpState(child, null));
             Assert.Equal(1, tools.GetModel(child).state);
+            Assert.Equal(0, tools.GetModel(parent).state);
             Assert.Equal(2, tools.GetAllList().Select("dname in ('" + parentName + "','" + childName + "')").Length);
 
             Assert.True(tools.Delete(child));

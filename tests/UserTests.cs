@@ -116,6 +116,7 @@ namespace DorvoTra.Tests
             row = all.Select("uId='" + trial + "'")[0];
             Assert.Equal(new object[] { "试用", "冻结" }, new[] { row["suType"], row["sstate"] });
             Assert.True(users.IsStop(trial));
+            Assert.Equal(trial, ((DataRow)Assert.Single(users.GetList("", "", 1, -1).Rows))["uId"]);
 
             Assert.Equal(vip, ((DataRow)Assert.Single(users.GetList(vip, "", -1, -1).Rows))["uId"]);
             Assert.Equal(vip, ((DataRow)Assert.Single(users.GetList("", "name" + vip, -1, 2).Rows))["uId"]);

@@ -65,7 +65,7 @@ namespace DorvoTra.Bll
 			strSql.Append("@uid,@pwd)");
 			OleDbParameter[] parameters = {
 					new OleDbParameter("@uid", OleDbType.VarChar,10),
-					new OleDbParameter("@pwd", OleDbType.VarChar,20)};
+					new OleDbParameter("@pwd", OleDbType.VarChar,50)};
 			parameters[0].Value = model.uid;
 			parameters[1].Value = model.pwd;
 
@@ -81,7 +81,7 @@ namespace DorvoTra.Bll
             strSql.Append("pwd=@pwd");
 			strSql.Append(" where uid=@uid ");
 			OleDbParameter[] parameters = {
-					new OleDbParameter("@pwd", OleDbType.VarChar,20),
+					new OleDbParameter("@pwd", OleDbType.VarChar,50),
 					new OleDbParameter("@uid", OleDbType.VarChar,10)};
 			parameters[0].Value = model.pwd;
 			parameters[1].Value = model.uid;

@@ -72,8 +72,9 @@ namespace DorvoTra.Bll
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update tbTools set state=1 ");
+            strSql.Append(" where id=@id");
 
-            return DbUser.ExecuteSql(strSql.ToString(), trans, new OleDbParameter[0]);
+            return DbUser.ExecuteSql(strSql.ToString(), trans, new OleDbParameter("@id", id));
         }
 
 		/// <summary>

@@ -93,8 +93,9 @@ namespace DorvoTra.Bll
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update tbType set state=1 ");
+            strSql.Append(" where id=@id");
           
-            return DbUser.ExecuteSql(strSql.ToString(),trans);
+            return DbUser.ExecuteSql(strSql.ToString(),trans,new OleDbParameter("@id", id));
         }
 		/// <summary>
 		/// 删除一条数据

@@ -456,7 +456,7 @@ namespace DorvoTra.Bll
                 parameters.Add(uidParameter);
             }
             if (type != -1) { strSql.Append(" and uType=" + type); }
-            if (state != -1) { strSql.Append(" and isExp=" + state); }
+            if (state != -1) { strSql.Append(" and state=" + state); }
             strSql.Append(" order by regTime desc");
             return DbUser.Query(strSql.ToString(), parameters.ToArray());
         }
