@@ -52,6 +52,12 @@ namespace DorvoTra.Tests
         }
 
         [Fact]
+        public void SignInCredentialsPrintWithoutThePassword()
+        {
+            Assert.DoesNotContain("secret", new DorvoTra.Mdl.Trans.TransInfo { uId = "user", uPwd = "secret" }.ToString());
+        }
+
+        [Fact]
         public void ProfileIsUpdatedAndExpertsListedByType()
         {
             string uid = Db.NewUser(1);

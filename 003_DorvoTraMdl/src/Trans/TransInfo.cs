@@ -39,12 +39,12 @@ namespace DorvoTra.Mdl.Trans
         }
 
         /// <summary>
-        /// The output includes uPwd in plain text, so anything that logs this object writes the
-        /// password. uSign is left out.
+        /// The output names the user only; uPwd and uSign are left out, so logging this object
+        /// writes no password.
         /// </summary>
         public override string ToString()
         {
-            return string.Format("uId={0},uPwd={1}", uId, uPwd);
+            return string.Format("uId={0}", uId);
         }
     }
 }
