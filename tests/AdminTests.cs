@@ -14,6 +14,7 @@ namespace DorvoTra.Tests
             Assert.True(admins.Add(new AdminInfo { uid = uid, pwd = "old" }));
             Assert.True(admins.Exists(uid, "old"));
             Assert.False(admins.Exists(uid, "wrong"));
+            Db.SideBySide(() => Assert.Equal("old", admins.GetModel(uid).pwd));
 
             Assert.True(admins.UpPwd(uid, "new"));
             Assert.True(admins.Exists(uid, "new"));

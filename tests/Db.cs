@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.OleDb;
 using System.IO;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 using DorvoTra.Bll;
 using DorvoTra.Common;
 using DorvoTra.Mdl;
@@ -39,6 +40,17 @@ namespace DorvoTra.Tests
             string uid = NewId("user");
             Assert.True(new UserMng().AddUser(new UserInfo { uId = uid, uName = "name" + uid, uPwd = "pwd", email = uid + "@mail.test", regCode = code, regTime = DateTime.Now }));
             return uid;
+        }
+
+        // Runs the action 10000 times on each of eight threads at once.
+        internal static void SideBySide(Action action)
+        {
+            Task[] tasks = new Task[8];
+            for (int t = 0; t < tasks.Length; t++)
+            {
+                tasks[t] = Task.Factory.StartNew(() => { for (int i = 0; i < 10000; i++) action(); }, TaskCreationOptions.LongRunning);
+            }
+            Task.WaitAll(tasks);
         }
 
         // The rows of tbRecord for a user: no manager reads them back.

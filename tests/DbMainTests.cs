@@ -26,6 +26,7 @@ namespace DorvoTra.Tests
             DbMain.ExecuteSql("insert into tbNote (id, txt) values (3, 'three')", trans);
             trans.Commit();
             Assert.True(DbMain.ExistsData("select id from tbNote where id=3"));
+            Db.SideBySide(() => Assert.Single(DbMain.Query("select id from tbNote where id=3").Rows));
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.OleDb;
+using System.Runtime.CompilerServices;
 
 namespace DorvoTra.Common
 {
@@ -60,6 +61,7 @@ namespace DorvoTra.Common
         }
 
         //执行查询语句,返回DataSet
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private static DataSet BaseQuery(string strCmd, OleDbTransaction dbTrans, params OleDbParameter[] dbPara)
         {
             // With a transaction the command must run on that transaction's connection; otherwise
@@ -139,6 +141,7 @@ namespace DorvoTra.Common
         }
 
         //执行SQL语句,返回影响的记录数
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private static int BaseExecuteSql(string strCmd, OleDbTransaction dbTrans, params OleDbParameter[] dbPara)
         {
             OleDbConnection conn;
@@ -199,6 +202,7 @@ namespace DorvoTra.Common
         }
 
         //执行返回第一个值
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private static object BaseExecuteScalar(string strCmd, OleDbTransaction dbTrans, params OleDbParameter[] dbPara)
         {
             object obj = null;
@@ -306,6 +310,7 @@ namespace DorvoTra.Common
 
         #region 开始一个事务
         //开始一个事务
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static OleDbTransaction BeginTrans()
         {
             // The transaction lives on the shared connection. Until it is committed or rolled

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.OleDb;
+using System.Runtime.CompilerServices;
 
 namespace DorvoTra.Common
 {
@@ -52,6 +53,7 @@ namespace DorvoTra.Common
         }
 
         //执行查询语句,返回DataSet
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private static DataSet BaseQuery(string strCmd, OleDbTransaction dbTrans, params OleDbParameter[] dbPara)
         {
             OleDbConnection conn;
@@ -127,6 +129,7 @@ namespace DorvoTra.Common
         }
 
         //执行SQL语句,返回影响的记录数
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private static int BaseExecuteSql(string strCmd, OleDbTransaction dbTrans, params OleDbParameter[] dbPara)
         {
             OleDbConnection conn;
@@ -187,6 +190,7 @@ namespace DorvoTra.Common
         }
 
         //执行返回第一个值
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private static object BaseExecuteScalar(string strCmd, OleDbTransaction dbTrans, params OleDbParameter[] dbPara)
         {
             object obj = null;
@@ -293,6 +297,7 @@ namespace DorvoTra.Common
 
         #region 开始一个事务
         //开始一个事务
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static OleDbTransaction BeginTrans()
         {
             // This transaction occupies the shared connection. Calls that do not pass it will fail
