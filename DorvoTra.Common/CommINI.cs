@@ -26,10 +26,9 @@ namespace DorvoTra.Common
                 string curDir = AppDomain.CurrentDomain.BaseDirectory;
                 // Values longer than the 255-character buffer are cut short.
                 StringBuilder temp = new StringBuilder(255);
-                long i;
                 string path = curDir + FileName;
 
-                i = GetPrivateProfileString(strHeader, varName, "", temp, temp.Capacity, path);
+                GetPrivateProfileString(strHeader, varName, "", temp, temp.Capacity, path);
                 return temp.ToString();
             }
             catch { 
@@ -48,7 +47,6 @@ namespace DorvoTra.Common
             try
             {
                 string curDir = AppDomain.CurrentDomain.BaseDirectory;
-                long i;
                 string path = curDir +FileName;
 
                 if (File.Exists(path))
@@ -58,7 +56,7 @@ namespace DorvoTra.Common
                     fileinfo.IsReadOnly = false;
                 }
 
-                i = WritePrivateProfileString(strHeader, varName, strValue, path);
+                WritePrivateProfileString(strHeader, varName, strValue, path);
                 return true;
             }
             catch

@@ -12,18 +12,18 @@ namespace DorvoTra.Common
     public class DbMain
     {
         //创建一个OleDbConnection
-        private readonly string connectionString = GetConnextstr();
+        private readonly string connectionString = GetConnectStr();
         /// <summary>
         /// A single static connection is shared by all callers and threads, so commands run one
         /// after another on it.
         /// </summary>
-        private static OleDbConnection oleDbConnection = new OleDbConnection(GetConnextstr());
+        private static OleDbConnection oleDbConnection = new OleDbConnection(GetConnectStr());
 
         /// <summary>
         /// Builds the Jet connection string for data.mdb in the program folder, with the password
         /// given as the last part.
         /// </summary>
-        private static string GetConnextstr()
+        private static string GetConnectStr()
         {
             string DbName = "data.mdb";
             string PathStr = AppDomain.CurrentDomain.BaseDirectory;
@@ -37,7 +37,7 @@ namespace DorvoTra.Common
 
         public static string GetConnectionString()
         {
-            return GetConnextstr();
+            return GetConnectStr();
         }
 
         #region 查询
@@ -69,12 +69,11 @@ namespace DorvoTra.Common
             OleDbConnection conn;
             var ds = new DataSet();
 
-            var myCommand = new OleDbDataAdapter();
+            var myAdapter = new OleDbDataAdapter();
 
             //应用OleDbCommand 进行增删改查返回结果
-            myCommand.SelectCommand = new OleDbCommand();
-            OleDbCommand oleDbCommand = myCommand.SelectCommand;
-            OleDbParameter oleDbPara;
+            myAdapter.SelectCommand = new OleDbCommand();
+            OleDbCommand oleDbCommand = myAdapter.SelectCommand;
 
             if (dbTrans != null)
             {
@@ -109,7 +108,7 @@ namespace DorvoTra.Common
                 }
             }
 
-            myCommand.Fill(ds);
+            myAdapter.Fill(ds);
 
             return ds;
         }
@@ -146,8 +145,6 @@ namespace DorvoTra.Common
         {
             OleDbConnection conn;
             var myCmd = new OleDbCommand();
-            OleDbParameter oleDbPara;
-            int rows;
 
             if (dbTrans != null)
             {
@@ -176,9 +173,7 @@ namespace DorvoTra.Common
                 }
             }
 
-            rows = myCmd.ExecuteNonQuery();
-
-            return rows;
+            return myCmd.ExecuteNonQuery();
         }
         #endregion
 
@@ -205,10 +200,8 @@ namespace DorvoTra.Common
         [MethodImpl(MethodImplOptions.Synchronized)]
         private static object BaseExecuteScalar(string strCmd, OleDbTransaction dbTrans, params OleDbParameter[] dbPara)
         {
-            object obj = null;
             OleDbConnection conn;
             var myCmd = new OleDbCommand();
-            OleDbParameter oleDbPara;
 
             if (dbTrans != null)
             {
@@ -238,9 +231,7 @@ namespace DorvoTra.Common
 
             // Null means no row came back. A row whose first column is empty comes back as DBNull,
             // not null.
-            obj = myCmd.ExecuteScalar();
-
-            return obj;
+            return myCmd.ExecuteScalar();
         }
         #endregion
 

@@ -12,13 +12,13 @@ namespace DorvoTra.Common
     public class DbUser
     {
         //创建一个OleDbConnection
-        private readonly string connectionString = GetConnextstr();
-        private static OleDbConnection oleDbConnection = new OleDbConnection(GetConnextstr());
+        private readonly string connectionString = GetConnectStr();
+        private static OleDbConnection oleDbConnection = new OleDbConnection(GetConnectStr());
 
         /// <summary>
         /// Builds the Jet connection string for unsoftdb.mdb in the program folder.
         /// </summary>
-        private static string GetConnextstr()
+        private static string GetConnectStr()
         {
             string DbName = "unsoftdb.mdb";
             string PathStr = AppDomain.CurrentDomain.BaseDirectory;
@@ -30,7 +30,7 @@ namespace DorvoTra.Common
 
         public static string GetConnectionString()
         {
-            return GetConnextstr();
+            return GetConnectStr();
         }
 
         #region 查询
@@ -59,12 +59,11 @@ namespace DorvoTra.Common
             OleDbConnection conn;
             var ds = new DataSet();
 
-            var myCommand = new OleDbDataAdapter();
+            var myAdapter = new OleDbDataAdapter();
 
             //应用OleDbCommand 进行增删改查返回结果
-            myCommand.SelectCommand = new OleDbCommand();
-            OleDbCommand oleDbCommand = myCommand.SelectCommand;
-            OleDbParameter oleDbPara;
+            myAdapter.SelectCommand = new OleDbCommand();
+            OleDbCommand oleDbCommand = myAdapter.SelectCommand;
 
             if (dbTrans != null)
             {
@@ -98,7 +97,7 @@ namespace DorvoTra.Common
                 }
             }
 
-            myCommand.Fill(ds);
+            myAdapter.Fill(ds);
 
             return ds;
         }
@@ -134,8 +133,6 @@ namespace DorvoTra.Common
         {
             OleDbConnection conn;
             var myCmd = new OleDbCommand();
-            OleDbParameter oleDbPara;
-            int rows;
 
             if (dbTrans != null)
             {
@@ -164,9 +161,7 @@ namespace DorvoTra.Common
                 }
             }
 
-            rows = myCmd.ExecuteNonQuery();
-
-            return rows;
+            return myCmd.ExecuteNonQuery();
         }
         #endregion
 
@@ -193,10 +188,8 @@ namespace DorvoTra.Common
         [MethodImpl(MethodImplOptions.Synchronized)]
         private static object BaseExecuteScalar(string strCmd, OleDbTransaction dbTrans, params OleDbParameter[] dbPara)
         {
-            object obj = null;
             OleDbConnection conn;
             var myCmd = new OleDbCommand();
-            OleDbParameter oleDbPara;
 
             if (dbTrans != null)
             {
@@ -225,9 +218,7 @@ namespace DorvoTra.Common
             }
 
             // No row gives null; an empty first column gives DBNull.
-            obj = myCmd.ExecuteScalar();
-
-            return obj;
+            return myCmd.ExecuteScalar();
         }
         #endregion
 
