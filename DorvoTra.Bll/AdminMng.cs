@@ -119,7 +119,6 @@ namespace DorvoTra.Bll
 					new OleDbParameter("@uid", OleDbType.VarChar,10)			};
 			parameters[0].Value = uid;
 
-			DorvoTra.Mdl.AdminInfo model=new DorvoTra.Mdl.AdminInfo();
 			DataTable dt = DbUser.Query(strSql.ToString(),parameters);
 			if(dt.Rows.Count>0)
 			{

@@ -115,7 +115,6 @@ namespace DorvoTra.Bll
 					new OleDbParameter("@id", OleDbType.Integer,4)			};
 			parameters[0].Value = id;
 
-			CardInfo model=new CardInfo();
 			DataTable ds=DbUser.Query(strSql.ToString(),parameters);
 			if(ds.Rows.Count>0)
 			{
@@ -139,7 +138,6 @@ namespace DorvoTra.Bll
 					new OleDbParameter("@cardCode", OleDbType.VarChar,50)			};
             parameters[0].Value = sCode;
 
-            CardInfo model = new CardInfo();
             DataTable ds = DbUser.Query(strSql.ToString(), parameters);
             if (ds.Rows.Count > 0)
             {

@@ -150,7 +150,6 @@ namespace DorvoTra.Bll
 					new OleDbParameter("@id", OleDbType.Integer,4)			};
 			parameters[0].Value = id;
 
-			CodeInfo model=new CodeInfo();
 			DataTable dt=DbUser.Query(strSql.ToString(),parameters);
 			// Returns null rather than an empty model when the id is not found.
 			if(dt.Rows.Count>0)
@@ -177,7 +176,6 @@ namespace DorvoTra.Bll
 					new OleDbParameter("@regCode", OleDbType.VarChar,50)	 };
             parameters[0].Value = sCode;
 
-            CodeInfo model = new CodeInfo();
             DataTable dt = DbUser.Query(strSql.ToString(), parameters);
             if (dt.Rows.Count > 0)
             {

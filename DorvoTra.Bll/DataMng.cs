@@ -91,7 +91,6 @@ namespace DorvoTra.Bll
 					new OleDbParameter("@id", OleDbType.Integer,4)			};
 			parameters[0].Value = id;
 
-			DataInfo model=new DataInfo();
 			DataTable ds=DbUser.Query(strSql.ToString(),parameters);
 			if(ds.Rows.Count>0)
 			{
@@ -118,7 +117,6 @@ namespace DorvoTra.Bll
 					new OleDbParameter("@id", OleDbType.Integer,4)			};
             parameters[0].Value = id;
 
-            DataInfo model = new DataInfo();
             DataTable ds = DbUser.Query(strSql.ToString(), parameters);
             if (ds.Rows.Count > 0)
             {

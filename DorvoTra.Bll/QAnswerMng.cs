@@ -99,7 +99,6 @@ namespace DorvoTra.Bll
 					new OleDbParameter("@id", OleDbType.Integer,4)			};
 			parameters[0].Value = id;
 
-			QAnswerInfo model=new QAnswerInfo();
 			DataTable dt = DbUser.Query(strSql.ToString(),parameters);
 			if(dt.Rows.Count>0)
 			{

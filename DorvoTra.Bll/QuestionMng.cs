@@ -95,7 +95,6 @@ namespace DorvoTra.Bll
 					new OleDbParameter("@id", OleDbType.Integer,4)			};
 			parameters[0].Value = id;
 
-			QuestionInfo model=new QuestionInfo();
 			DataTable dt = DbUser.Query(strSql.ToString(),parameters);
 			if(dt.Rows.Count>0)
 			{

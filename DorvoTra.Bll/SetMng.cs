@@ -45,7 +45,6 @@ namespace DorvoTra.Bll
 					new OleDbParameter("@sKey", OleDbType.VarChar,20)			};
 			parameters[0].Value = sKey;
 
-			SetInfo model=new SetInfo();
 			DataTable dt = DbUser.Query(strSql.ToString(),parameters);
 			if(dt.Rows.Count>0)
 			{

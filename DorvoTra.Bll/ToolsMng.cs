@@ -107,7 +107,6 @@ namespace DorvoTra.Bll
 					new OleDbParameter("@id", OleDbType.Integer,4)			};
 			parameters[0].Value = id;
 
-			ToolsInfo model=new ToolsInfo();
 			DataTable ds=DbUser.Query(strSql.ToString(),parameters);
 			if(ds.Rows.Count>0)
 			{
@@ -134,7 +133,6 @@ namespace DorvoTra.Bll
 					new OleDbParameter("@id", OleDbType.Integer,4)			};
             parameters[0].Value = id;
 
-            ToolsInfo model = new ToolsInfo();
             DataTable ds = DbUser.Query(strSql.ToString(), parameters);
             if (ds.Rows.Count > 0)
             {

@@ -125,7 +125,6 @@ namespace DorvoTra.Bll
 					new OleDbParameter("@id", OleDbType.Integer,4)			};
 			parameters[0].Value = id;
 
-            TypeInfo model = new TypeInfo();
 			DataTable dt = DbUser.Query(strSql.ToString(),parameters);
 			if(dt.Rows.Count>0)
 			{

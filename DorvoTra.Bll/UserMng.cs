@@ -318,7 +318,6 @@ namespace DorvoTra.Bll
 					new OleDbParameter("@uId", OleDbType.VarChar,20)			};
 			parameters[0].Value = uId;
 
-			DorvoTra.Mdl.UserInfo model=new DorvoTra.Mdl.UserInfo();
             DataTable ds = DbUser.Query(strSql.ToString(), parameters);
 			if(ds.Rows.Count>0)
 			{
