@@ -377,22 +377,22 @@ namespace DorvoTra.Bll
                     // a price of 30 logs 70, and the user is then changed by -30.
                     int tmpbalance = balance - model.cPrice;
 
-                    RecordMng cMng = new RecordMng();
-                    RecordInfo cInfo = new RecordInfo();
+                    RecordMng rMng = new RecordMng();
+                    RecordInfo rInfo = new RecordInfo();
 
                     //记录记录
-                    cInfo.uId = model.opUid;
-                    cInfo.amount = model.cPrice;
-                    cInfo.balance = tmpbalance;
-                    cInfo.opTime = model.opTime;
-                    cInfo.remark = "生成授权码";
-                    cInfo.rType = (int)RecordInfo.EnumrType.减扣;
-                    cInfo.sId = "admin";
+                    rInfo.uId = model.opUid;
+                    rInfo.amount = model.cPrice;
+                    rInfo.balance = tmpbalance;
+                    rInfo.opTime = model.opTime;
+                    rInfo.remark = "生成授权码";
+                    rInfo.rType = (int)RecordInfo.EnumrType.减扣;
+                    rInfo.sId = "admin";
 
 
                     // The record is written before the balance update and the code insert; all
                     // three must succeed before the commit.
-                    if (!cMng.Add(cInfo, trans))
+                    if (!rMng.Add(rInfo, trans))
                     {
                         trans.Rollback();
                         return false;

@@ -580,13 +580,13 @@ namespace DorvoTra.Bll
             {
                 switch (Convert.ToInt32(obj))
                 {
-                    case 1:
+                    case (int)UserType.Normal:
                         retType = UserType.Normal;
                         break;
-                    case 2:
+                    case (int)UserType.VIP:
                         retType = UserType.VIP;
                         break;
-                    case 8:
+                    case (int)UserType.Admin:
                         retType = UserType.Admin;
                         break;
                     default:
@@ -608,7 +608,7 @@ namespace DorvoTra.Bll
             {
                 UserInfo uModel = new UserInfo();
                 uModel.uId = uid;
-                uModel.uType = 1;
+                uModel.uType = (int)UserType.Normal;
                 uModel.vipEnd = DateTime.Parse(DateTime.Now.ToString("yyyy-MM-dd"));
                 if (!UpdateUserType(uModel, trans)) { trans.Rollback(); return false; }
 
@@ -624,7 +624,7 @@ namespace DorvoTra.Bll
 
 
 
-        public bool UpdateUserVIP(string uid, int cPrice, int iDay)
+        public bool UpdateUserVIP(string uid, int cPrice, int iMonth)
         {
             OleDbTransaction trans = DbUser.BeginTrans();
             try
@@ -640,8 +640,8 @@ namespace DorvoTra.Bll
                     rModel.amount = cPrice;
                     rModel.balance = balance;
                     rModel.opTime = DateTime.Now;
-                    rModel.remark = "升级VIP[" + iDay.ToString() + "个月]";
-                    rModel.rType = 0;
+                    rModel.remark = "升级VIP[" + iMonth.ToString() + "个月]";
+                    rModel.rType = (int)RecordInfo.EnumrType.减扣;
                     rModel.sId = "admin";
                     if (!rManage.Add(rModel, trans)) { trans.Rollback(); return false; }
                     if (!UpdateUserBalance(uid, -cPrice, trans)) { trans.Rollback(); return false; }
@@ -650,8 +650,8 @@ namespace DorvoTra.Bll
 
                 UserInfo uModel = new UserInfo();
                 uModel.uId = uid;
-                uModel.uType = 2;
-                uModel.vipEnd = DateTime.Parse(DateTime.Now.AddMonths(iDay).ToString("yyyy-MM-dd"));
+                uModel.uType = (int)UserType.VIP;
+                uModel.vipEnd = DateTime.Parse(DateTime.Now.AddMonths(iMonth).ToString("yyyy-MM-dd"));
                 if (!UpdateUserType(uModel, trans)) { trans.Rollback(); return false; }
                 trans.Commit();
                 return true;
