@@ -429,7 +429,7 @@ namespace DorvoTra.Bll
 			return model;
 		}
 
-        public DataTable GetList(string strKey, string strUid, int state,int type)
+        public DataTable GetList(string strKey, string strName, int state,int type)
         {
             StringBuilder strSql = new StringBuilder();
             List<OleDbParameter> parameters = new List<OleDbParameter>();
@@ -447,12 +447,12 @@ namespace DorvoTra.Bll
                 keyParameter.Value = "%" + strKey + "%";
                 parameters.Add(keyParameter);
             }
-            if (strUid.Trim() != "")
+            if (strName.Trim() != "")
             {
                 strSql.Append(" and uName like @strUid");
-                OleDbParameter uidParameter = new OleDbParameter("@strUid", OleDbType.VarChar);
-                uidParameter.Value = "%" + strUid + "%";
-                parameters.Add(uidParameter);
+                OleDbParameter nameParameter = new OleDbParameter("@strUid", OleDbType.VarChar);
+                nameParameter.Value = "%" + strName + "%";
+                parameters.Add(nameParameter);
             }
             if (type != -1) { strSql.Append(" and uType=" + type); }
             if (state != -1) { strSql.Append(" and state=" + state); }
